@@ -1,0 +1,51 @@
+using Solredex.CC.DigitalHelper;
+using Solredex.CC.MainModel;
+using Solredex.CC.MainService;
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using Xunit;
+
+namespace Solredex.CC.Tests
+{
+    /// <summary>
+    /// 登录所用的缓存图片与加密的测试
+    /// </summary>
+    public class LoginTests
+    {
+        /// <summary>
+        /// 随程序发布的 pcg.dll 至少六行,第3至5行不为空
+        /// </summary>
+        [Fact]
+        public void ShippedCacheHoldsDefaultImages()
+        {
+            List<ProjectCacheGif> list = new ProjectCacheGifDAL(AppContext.BaseDirectory + "pcg.dll").GetListArray(string.Empty);
+            Assert.True(list.Count >= 6);
+            Assert.All(list.Skip(3).Take(3), m => Assert.NotEmpty(m.Binarys));
+        }
+        /// <summary>
+        /// 缺失的 pcg.dll 给出空列表,登录据此提示丢失文件
+        /// </summary>
+        [Fact]
+        public void MissingCacheFileGivesEmptyList()
+        {
+            string path = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".dll");
+            Assert.Empty(new ProjectCacheGifDAL(path).GetListArray(string.Empty));
+            Assert.False(File.Exists(path));
+        }
+        /// <summary>
+        /// 同样输入得同样的ASCII结果,换密钥或明文结果不同,且不为明文
+        /// </summary>
+        [Fact]
+        public void Encrypt1IsStableAsciiAndDependsOnKeyAndText()
+        {
+            string result = Cryptography.Encrypt1("10001", "secret1");
+            Assert.Equal(result, Cryptography.Encrypt1("10001", "secret1"));
+            Assert.True(result.All(c => c < 128));
+            Assert.NotEqual("secret1", result);
+            Assert.NotEqual(result, Cryptography.Encrypt1("10002", "secret1"));
+            Assert.NotEqual(result, Cryptography.Encrypt1("10001", "secret2"));
+        }
+    }
+}
