@@ -5,6 +5,8 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Security.Cryptography;
+using System.Text;
 using Xunit;
 
 namespace Solredex.CC.Tests
@@ -35,17 +37,25 @@ namespace Solredex.CC.Tests
             Assert.False(File.Exists(path));
         }
         /// <summary>
-        /// 同样输入得同样的ASCII结果,换密钥或明文结果不同,且不为明文
+        /// 结果为ASCII,不为明文,同样输入两次加密结果不同,取出盐与IV后以该密钥可解回明文
         /// </summary>
         [Fact]
-        public void Encrypt1IsStableAsciiAndDependsOnKeyAndText()
+        public void Encrypt1IsSaltedAsciiAndDecryptsWithTheKey()
         {
             string result = Cryptography.Encrypt1("10001", "secret1");
-            Assert.Equal(result, Cryptography.Encrypt1("10001", "secret1"));
             Assert.True(result.All(c => c < 128));
             Assert.NotEqual("secret1", result);
-            Assert.NotEqual(result, Cryptography.Encrypt1("10002", "secret1"));
-            Assert.NotEqual(result, Cryptography.Encrypt1("10001", "secret2"));
+            Assert.NotEqual(result, Cryptography.Encrypt1("10001", "secret1"));
+            byte[] data = Convert.FromBase64String(result);
+            using (Aes aes = Aes.Create())
+            {
+                aes.Key = Rfc2898DeriveBytes.Pbkdf2(Encoding.UTF8.GetBytes("10001"), data.Take(16).ToArray(), 10000, HashAlgorithmName.SHA1, 32);
+                aes.IV = data.Skip(16).Take(16).ToArray();
+                using (ICryptoTransform decryptor = aes.CreateDecryptor())
+                {
+                    Assert.Equal("secret1", Encoding.UTF8.GetString(decryptor.TransformFinalBlock(data, 32, data.Length - 32)));
+                }
+            }
         }
     }
 }

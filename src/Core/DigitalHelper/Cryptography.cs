@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Security.Cryptography;
 using System.Text;
 
@@ -10,7 +11,7 @@ namespace Solredex.CC.DigitalHelper
     public static class Cryptography
     {
         /// <summary>
-        /// 以密钥对文本做AES加密,返回Base64字符串
+        /// 以密钥加随机盐派生的AES密钥与随机IV加密文本,返回盐、IV与密文相连的Base64字符串
         /// </summary>
         /// <param name="key">密钥</param>
         /// <param name="text">明文</param>
@@ -18,16 +19,20 @@ namespace Solredex.CC.DigitalHelper
         public static string Encrypt1(string key, string text)
         {
             byte[] keyBytes = Encoding.UTF8.GetBytes(key);
-            using (Aes aes = Aes.Create())
-            using (SHA256 sha256 = SHA256.Create())
-            using (MD5 md5 = MD5.Create())
+            byte[] salt = new byte[16];
+            using (RandomNumberGenerator random = RandomNumberGenerator.Create())
             {
-                aes.Key = sha256.ComputeHash(keyBytes);
-                aes.IV = md5.ComputeHash(keyBytes);
+                random.GetBytes(salt);
+            }
+            using (Aes aes = Aes.Create())
+            using (Rfc2898DeriveBytes pbkdf2 = new Rfc2898DeriveBytes(keyBytes, salt, 10000))
+            {
+                aes.Key = pbkdf2.GetBytes(32);
+                aes.GenerateIV();
                 using (ICryptoTransform encryptor = aes.CreateEncryptor())
                 {
                     byte[] plain = Encoding.UTF8.GetBytes(text);
-                    return Convert.ToBase64String(encryptor.TransformFinalBlock(plain, 0, plain.Length));
+                    return Convert.ToBase64String(salt.Concat(aes.IV).Concat(encryptor.TransformFinalBlock(plain, 0, plain.Length)).ToArray());
                 }
             }
         }
