@@ -26,7 +26,7 @@ namespace Solredex.CC.LoginWindow
     {
         private LoginRecordDAL lrdal;
         private ObservableCollection<AccountInfoModel> LoginRecordList;
-        private bool Isbo;
+        private bool IsPasswordTyped;
         /// <summary>
         /// 配置文件的获取与设置
         /// </summary>
@@ -163,7 +163,7 @@ namespace Solredex.CC.LoginWindow
                     }
                 }
                 AppStaticData.CurrentUserInfo.UserIdentity = cbox_Account.Text.Trim();
-                if (Isbo)
+                if (IsPasswordTyped)
                 {
                     AppStaticData.CurrentUserInfo.Password =  Encoding.ASCII.GetBytes(Cryptography.Encrypt1(cbox_Account.Text.Trim(), passwordBox.Password.Trim()));
                 }
@@ -362,7 +362,7 @@ namespace Solredex.CC.LoginWindow
         private void passwordBox_GotFocus(object sender, RoutedEventArgs e)
         {
             passwordBox.Password = "";
-            Isbo = true;
+            IsPasswordTyped = true;
             grid_accountMes.Visibility =System.Windows.Visibility.Collapsed;
             grid_accountPas.Visibility = System.Windows.Visibility.Collapsed;
         }
