@@ -218,7 +218,7 @@ namespace Solredex.CC.LoginWindow
         /// </summary>
         /// <param name="sender"></param>
         /// <param name="e"></param>
-        private void TextBlock_MouseLeftButtonUp(object sender, MouseButtonEventArgs e)
+        private void txtblock_ForgetPassWord_MouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {
             WindowEffectHelper.openUrl(AppStaticData.WebAddress + "/Account/RetrievePassword");
         }
@@ -229,7 +229,7 @@ namespace Solredex.CC.LoginWindow
         /// </summary>
         /// <param name="sender"></param>
         /// <param name="e"></param>
-        private void TextBlock_MouseLeftButtonUp_1(object sender, MouseButtonEventArgs e)
+        private void txtblock_RegAcc_MouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {
             WindowEffectHelper.openUrl(AppStaticData.WebAddress + "/Register");
         }
