@@ -172,7 +172,7 @@ namespace Solredex.CC.LoginWindow
                     AppStaticData.CurrentUserInfo.Password = Encoding.ASCII.GetBytes(passwordBox.Password.Trim());
                 }
                 AppStaticData.CurrentUserInfo.Isrp = ckBox_RememberPassWord.IsChecked == true ? 1 : 0;
-                AppStaticData.CurrentUserInfo.ActiveState = (int)(cbox_State.SelectedItem as LoginStatus).Loginstatus;
+                AppStaticData.CurrentUserInfo.ActiveState = (cbox_State.SelectedItem as LoginStatus).Loginstatus;
                 this.DialogResult = true;
             }
         }
