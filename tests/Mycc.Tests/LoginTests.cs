@@ -40,12 +40,12 @@ namespace Solredex.CC.Tests
         /// 结果为ASCII,不为明文,同样输入两次加密结果不同,取出盐与IV后以该密钥可解回明文
         /// </summary>
         [Fact]
-        public void Encrypt1IsSaltedAsciiAndDecryptsWithTheKey()
+        public void EncryptIsSaltedAsciiAndDecryptsWithTheKey()
         {
-            string result = Cryptography.Encrypt1("10001", "secret1");
+            string result = Cryptography.Encrypt("10001", "secret1");
             Assert.True(result.All(c => c < 128));
             Assert.NotEqual("secret1", result);
-            Assert.NotEqual(result, Cryptography.Encrypt1("10001", "secret1"));
+            Assert.NotEqual(result, Cryptography.Encrypt("10001", "secret1"));
             byte[] data = Convert.FromBase64String(result);
             using (Aes aes = Aes.Create())
             {

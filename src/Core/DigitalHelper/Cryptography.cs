@@ -16,7 +16,7 @@ namespace Solredex.CC.DigitalHelper
         /// <param name="key">密钥</param>
         /// <param name="text">明文</param>
         /// <returns>Base64密文</returns>
-        public static string Encrypt1(string key, string text)
+        public static string Encrypt(string key, string text)
         {
             byte[] keyBytes = Encoding.UTF8.GetBytes(key);
             byte[] salt = new byte[16];

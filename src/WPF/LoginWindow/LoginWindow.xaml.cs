@@ -165,7 +165,7 @@ namespace Solredex.CC.LoginWindow
                 AppStaticData.CurrentUserInfo.UserIdentity = cbox_Account.Text.Trim();
                 if (IsPasswordTyped)
                 {
-                    AppStaticData.CurrentUserInfo.Password =  Encoding.ASCII.GetBytes(Cryptography.Encrypt1(cbox_Account.Text.Trim(), passwordBox.Password.Trim()));
+                    AppStaticData.CurrentUserInfo.Password =  Encoding.ASCII.GetBytes(Cryptography.Encrypt(cbox_Account.Text.Trim(), passwordBox.Password.Trim()));
                 }
                 else
                 {
